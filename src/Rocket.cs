@@ -75,7 +75,7 @@ public class Rocket : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D collision)
     {   
-        if ((collision.gameObject.layer & (int)asteroidLayerMask) == 0)
+        if ((1 << collision.gameObject.layer & (int)asteroidLayerMask) != 0)
         {
             AudioSource.PlayClipAtPoint(audioOnDestroy, transform.position);
         
