@@ -67,7 +67,6 @@ public static class Game
         asteroid.particleDestroy = new GameObject("Explosion", true);
         asteroid.audioOnDestroy = new AudioClip("explosion");
         asteroid.debrisPrefabs = debrisPrefabs;
-        asteroid.maxDebrisSpawn = 3;
         return asteroid.gameObject;
     }
 }

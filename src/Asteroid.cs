@@ -35,9 +35,8 @@ public class Asteroid : MonoBehaviour
         if (debrisPrefabs.Length == 0 || maxDebrisSpawn <= 0)
             return;
         
-        // The integer Range excludes its maximum: maxDebrisSpawn 2 always gives 1 piece, and 3
-        // gives 1 or 2.
-        int count = Random.Range(1, maxDebrisSpawn);
+        // The integer Range excludes its maximum: maxDebrisSpawn 2 gives 1 or 2 pieces.
+        int count = Random.Range(1, maxDebrisSpawn + 1);
         
         for (int i = 0; i < count; i++)
         {
