@@ -30,7 +30,7 @@ public class Rocket : MonoBehaviour
     {
         // GetKeyDown is true only for one rendered frame, so firing is read here and not in
         // FixedUpdate.
-        if (Input.GetKeyDown((KeyCode.Space)))
+        if (Input.GetKeyDown(KeyCode.Space))
         {
             GameObject instance = Instantiate(projectilePrefab);
             
@@ -75,7 +75,7 @@ public class Rocket : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D collision)
     {   
-        if ((1 << collision.gameObject.layer & (int)asteroidLayerMask) != 0)
+        if ((1 << collision.gameObject.layer & asteroidLayerMask) != 0)
         {
             AudioSource.PlayClipAtPoint(audioOnDestroy, transform.position);
         
