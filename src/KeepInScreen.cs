@@ -6,7 +6,7 @@ public class KeepInScreen : MonoBehaviour
     void Update()
     {
         // Half-width in world units. For example, size 5 at 16:9 gives about 8.89.
-        float width = Camera.main.orthographicSize * ((float)Screen.width / (float)Screen.height);
+        float width = Camera.main.orthographicSize * ((float)Screen.width / Screen.height);
         float height = Camera.main.orthographicSize;
         
         // Shifting by half the extent, wrapping into [0, 2·extent) and shifting back maps the
